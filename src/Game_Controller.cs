@@ -157,7 +157,7 @@ public class Game_Controller : MonoBehaviour {
 		highScore = PlayerPrefs.GetFloat("BestTime");
 
 		///sound
-		if(PlayerPrefs.GetInt("SoundStatus") == 1)
+		if(PlayerPrefs.GetInt("SoundStatus", 1) == 1)
 		{
 			this.audio.volume = 1;
 			GameObject.Find("SoundControl").GetComponent(typeof(AudioSource)).audio.volume = 1;

@@ -29,7 +29,7 @@ public class Pause_Script : MonoBehaviour {
 	void Awake()
 	{
 		highScore = PlayerPrefs.GetFloat("BestTime");
-		soundStatus = PlayerPrefs.GetInt("SoundStatus");
+		soundStatus = PlayerPrefs.GetInt("SoundStatus", 1);
 		// The best time is read only once, when this component wakes, and is submitted in
 		// hundredths with truncation: 12.345 becomes 1234.
 		scoreToSubmit = (long)(highScore * 100);
@@ -102,8 +102,8 @@ public class Pause_Script : MonoBehaviour {
 			#endregion
 		}
 
-		// PlayerPrefs gives 0 for a missing key, so sound starts as off. Any other value draws no
-		// sound button.
+		// A missing key reads as 1, the default that Game_Controller saves, so sound starts as on.
+		// Any other value draws no sound button.
 		if(soundStatus == 1)
 		{
 			if(GUI.Button(new Rect(0, Screen.height / 5 * 3, Screen.height / 5, Screen.height / 5), soundOnTex, emptyButtonBG))

@@ -204,7 +204,7 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) => Read().ContainsKey(key);
-		public static int GetInt(string key) => Read().TryGetValue(key, out var value) ? int.Parse(value) : 0;
+		public static int GetInt(string key, int defaultValue = 0) => Read().TryGetValue(key, out var value) ? int.Parse(value) : defaultValue;
 		public static float GetFloat(string key) => Read().TryGetValue(key, out var value) ? float.Parse(value, CultureInfo.InvariantCulture) : 0;
 		public static void SetInt(string key, int value) { Write(key, value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Write(key, value.ToString(CultureInfo.InvariantCulture)); }

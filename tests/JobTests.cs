@@ -13,6 +13,8 @@ public class JobTests
 	{
 		PlayerPrefs.path = Path.GetTempFileName();
 		File.Delete(PlayerPrefs.path);
+		// Each test is a fresh launch: a pause left by the test before must not carry over.
+		Time.timeScale = 1;
 		Console.SetOut(log);
 	}
 
@@ -55,6 +57,14 @@ public class JobTests
 		Assert.InRange(number, 1, 3);
 		Assert.All(walls, wall => Assert.Equal("wallTexture" + number, wall.GetComponent<Renderer>().material.name));
 		Assert.Equal(new float[] { 0, 0, 0, 0 }, Volumes());
+	}
+
+	[Fact]
+	public void J1_FirstLaunchWithNoSavedSoundStartsWithSoundOn()
+	{
+		Game.Start(20, 5);
+		Assert.Equal(new float[] { 1, 1, 1, 1 }, Volumes());
+		Assert.Contains("button soundOnTex", Game.Do("click pauseTexture"));
 	}
 
 	[Fact]
