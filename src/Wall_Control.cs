@@ -3,13 +3,13 @@ using UnityEngine;
 public class Wall_Control : MonoBehaviour {
 	public Material wallTexture1, wallTexture2, wallTexture3;
 	private int randNum;
-	GameObject randWall;
+	GameObject gameController;
 	bool wallTexDrawn;
 	// Use this for initialization
 	void Start () {
 		randNum = 0;
 		wallTexDrawn = false;
-		randWall = GameObject.FindGameObjectWithTag("gamecontroller");
+		gameController = GameObject.FindGameObjectWithTag("gamecontroller");
 	}
 	
 	// Update is called once per frame
@@ -19,7 +19,7 @@ public class Wall_Control : MonoBehaviour {
 		// 1 or 2 gets the third texture.
 		if(randNum == 0)
 		{
-			randNum = randWall.GetComponent<Game_Controller>().GetRandomNumber;
+			randNum = gameController.GetComponent<Game_Controller>().GetRandomNumber;
 		}
 		if(wallTexDrawn == false && randNum != 0)
 		{
